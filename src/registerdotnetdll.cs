@@ -14,9 +14,14 @@ namespace RegisterDotNetDll
                 if (args[0] != null && File.Exists(args[0]))
                 {
                     Console.WriteLine("path" + args[0]);
-                    Assembly assembly = Assembly.LoadFile(Path.GetFullPath(args[0]));
-                    RegistrationServices regAsm = new RegistrationServices();
-                    bool res = regAsm.RegisterAssembly(assembly, AssemblyRegistrationFlags.SetCodeBase);
+                    bool res = false;
+                    try
+                    {
+                        Assembly assembly = Assembly.LoadFile(Path.GetFullPath(args[0]));
+                        RegistrationServices regAsm = new RegistrationServices();
+                        res = regAsm.RegisterAssembly(assembly, AssemblyRegistrationFlags.SetCodeBase);
+                    }
+                    catch { }
                     if (res)
                     {
                         Console.WriteLine(".Net Dll Sucessfully Registered");
@@ -36,9 +41,14 @@ namespace RegisterDotNetDll
             {
                 if (args[0] != null && args[1] != null && File.Exists(args[0]) && args[1] == "-u")
                 {
-                    Assembly assembly = Assembly.LoadFile(Path.GetFullPath(args[0]));
-                    RegistrationServices regAsm = new RegistrationServices();
-                    bool res = regAsm.UnregisterAssembly(assembly);
+                    bool res = false;
+                    try
+                    {
+                        Assembly assembly = Assembly.LoadFile(Path.GetFullPath(args[0]));
+                        RegistrationServices regAsm = new RegistrationServices();
+                        res = regAsm.UnregisterAssembly(assembly);
+                    }
+                    catch { }
                     if (res)
                     {
                         Console.WriteLine(".Net Dll Sucessfully Unrgistered");

@@ -1,4 +1,4 @@
-// Stand-in for the .NET Framework's RegistrationServices, which Mono leaves unimplemented: writes COM classes to Mono's registry.
+// Stand-in for RegistrationServices, which Mono leaves unimplemented: writes to Mono's registry.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Security.Cryptography;
