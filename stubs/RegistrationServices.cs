@@ -35,11 +35,11 @@ namespace System.Runtime.InteropServices
 
         private static List<Type> ComClasses(Assembly assembly)
         {
-            ComVisibleAttribute assemblyVisible = (ComVisibleAttribute)Attribute.GetCustomAttribute(assembly, typeof(ComVisibleAttribute));
+            ComVisibleAttribute assemblyVisible = assembly.GetCustomAttribute<ComVisibleAttribute>();
             List<Type> types = new List<Type>();
             foreach (Type type in assembly.GetExportedTypes())
             {
-                ComVisibleAttribute visible = (ComVisibleAttribute)Attribute.GetCustomAttribute(type, typeof(ComVisibleAttribute), false) ?? assemblyVisible;
+                ComVisibleAttribute visible = type.GetCustomAttribute<ComVisibleAttribute>(false) ?? assemblyVisible;
                 if (type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null && (visible == null || visible.Value))
                     types.Add(type);
             }
